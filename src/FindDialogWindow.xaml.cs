@@ -1,0 +1,149 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using FenleRo.Controllers;
+
+namespace FenleRo
+{
+    /// <summary>
+    /// Interaction logic for FindDialogWindow.xaml
+    /// </summary>
+    public partial class FindDialogWindow : INotifyPropertyChanged
+    {
+        #region [INotifyPropertyChanged]
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void NotifyPropertyChanged(string info)
+        {
+            if (PropertyChanged !=null)
+            {
+                PropertyChanged.Invoke(this, new PropertyChangedEventArgs(info));
+            }
+        }
+        #endregion
+
+        #region [Properties]
+
+        private GridColumnData _columndata;
+
+        private string _caption ;
+        public string Caption
+        {
+            get { return _caption;}
+            set
+            {
+                // Setting an equal caption raises no notification.
+                if (value == _caption) return;
+                _caption = value;
+                NotifyPropertyChanged("Caption");
+            }
+        }
+
+        public GridColumnData ColumnData
+        {
+            get { return _columndata;}
+            set
+            {
+                _columndata = value;
+                NotifyPropertyChanged("ColumnData");
+                // Built from the existing caption, so each assignment appends another column
+                // suffix to whatever caption was there.
+                Caption = string.Format("{0} по колонке {1}", Caption, value.ColumnName);
+            }
+        }
+        
+        private DataGrid _grid;
+
+        public DataGrid Grid
+        {
+            get { return _grid;}
+            set
+            {
+                if (Equals(value, _grid)) return;
+                _grid = value;
+                NotifyPropertyChanged("Grid");
+                // Passes the grid to the controller so both refer to the same grid.
+                _findcontroller.DataGrid = value;
+            }
+        }
+
+        #endregion
+
+        #region [Auto Proterties]
+        /// <summary>
+        /// Static so the XAML CommandBinding and the button can reach it through x:Static.
+        /// </summary>
+        public static RoutedCommand  FindNextCmd = new RoutedCommand("FindNext", typeof(UIElement));
+        #endregion
+
+        #region [GridController]
+
+        private readonly DataGridFindDialogController   _findcontroller = new DataGridFindDialogController();
+
+        #endregion
+
+        #region [Contructor]
+
+        public FindDialogWindow()
+        {
+            InitializeComponent();
+            // Makes the window its own binding source, so the Caption bindings in XAML resolve
+            // here.
+            DataContext = this;
+            tbFinde.TextChanged+=tbFinde_TextChanged;
+            // The column comes from the shared GridFilterValue instance.
+            ColumnData = GridFilterValue.Instance.ColumnData;
+        }
+        #endregion
+
+        #region [Filter Event]
+
+        private void tbFinde_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            // The null stays only if FilterValue is already empty; otherwise the next line
+            // replaces it with every string in the column, because every string contains the empty
+            // string.
+            if (string.IsNullOrEmpty(tbFinde.Text)) GridFilterValue.Instance.FiltredData = null;
+            GridFilterValue.Instance.FilterValue = tbFinde.Text.ToLower();
+        }
+        #endregion
+
+        #region [LogicCommand]
+       
+        private void CanExecuteFindNext(object sender, CanExecuteRoutedEventArgs e)
+        {
+            // Enabled whenever a filter result exists, even if that result has no items.
+            e.CanExecute = GridFilterValue.Instance.FiltredData != null;
+        }
+
+        private void ExecuteFindNext(object sender, ExecutedRoutedEventArgs e)
+        {
+           // This is a lazy query, so each run matches against the column's current values.
+           var   value = GridFilterValue.Instance.FiltredData;
+
+            foreach (var v in value)
+            {
+                var gr = GridFilterValue.Instance.ColumnData.DelegateFind(v);
+                if (gr == null) continue;
+
+                // Every match is selected, scrolled to and focused in turn, so the last match
+                // stays selected.
+                foreach (var r in gr)
+                {
+                   Grid.SelectedItem = r;
+                   Grid.ScrollIntoView(r);
+                   // ContainerFromItem returns null for a row that has no generated container,
+                   // hence the check.
+                   var dgrow =Grid.ItemContainerGenerator.ContainerFromItem(r) as DataGridRow;
+                    if (dgrow != null) dgrow.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+                }
+            }
+        }
+
+
+        #endregion
+
+    }
+}
