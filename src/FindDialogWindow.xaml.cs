@@ -102,11 +102,10 @@ namespace FenleRo
 
         private void tbFinde_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // The null stays only if FilterValue is already empty; otherwise the next line
-            // replaces it with every string in the column, because every string contains the empty
-            // string.
-            if (string.IsNullOrEmpty(tbFinde.Text)) GridFilterValue.Instance.FiltredData = null;
+            // FilterValue goes first: an empty text would rebuild FiltredData with every string in
+            // the column, so the null set after it keeps the command disabled.
             GridFilterValue.Instance.FilterValue = tbFinde.Text.ToLower();
+            if (string.IsNullOrEmpty(tbFinde.Text)) GridFilterValue.Instance.FiltredData = null;
         }
         #endregion
 
@@ -133,6 +132,7 @@ namespace FenleRo
                 foreach (var r in gr)
                 {
                    Grid.SelectedItem = r;
+                   if (rbUp.IsChecked == true) _findcontroller.FindPrevious(r); else _findcontroller.FindNext(r);
                    Grid.ScrollIntoView(r);
                    // ContainerFromItem returns null for a row that has no generated container,
                    // hence the check.
