@@ -121,18 +121,24 @@ namespace FenleRo
         {
            // This is a lazy query, so each run matches against the column's current values.
            var   value = GridFilterValue.Instance.FiltredData;
+            var up = rbUp.IsChecked == true;
+            var start = Grid.SelectedIndex < 0 && up ? Grid.Items.Count : Grid.SelectedIndex;
+            var found = -1;
 
             foreach (var v in value)
             {
                 var gr = GridFilterValue.Instance.ColumnData.DelegateFind(v);
                 if (gr == null) continue;
 
-                // Every match is selected, scrolled to and focused in turn, so the last match
-                // stays selected.
+                // Only a match past the selection in the chosen direction, nearer than any taken
+                // before, is selected, scrolled to and focused, so the nearest one stays selected.
                 foreach (var r in gr)
                 {
+                   var i = Grid.Items.IndexOf(r);
+                   if (up ? i >= start || i <= found : i <= start || (found >= 0 && i >= found)) continue;
+                   found = i;
                    Grid.SelectedItem = r;
-                   if (rbUp.IsChecked == true) _findcontroller.FindPrevious(r); else _findcontroller.FindNext(r);
+                   if (up) _findcontroller.FindPrevious(r); else _findcontroller.FindNext(r);
                    Grid.ScrollIntoView(r);
                    // ContainerFromItem returns null for a row that has no generated container,
                    // hence the check.
