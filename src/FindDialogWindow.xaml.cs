@@ -119,13 +119,12 @@ namespace FenleRo
 
         private void ExecuteFindNext(object sender, ExecutedRoutedEventArgs e)
         {
-           // This is a lazy query, so each run matches against the column's current values.
-           var   value = GridFilterValue.Instance.FiltredData;
             var up = rbUp.IsChecked == true;
             var start = Grid.SelectedIndex < 0 && up ? Grid.Items.Count : Grid.SelectedIndex;
             var found = -1;
 
-            foreach (var v in value)
+            // This is a lazy query, so each run matches against the column's current values.
+            foreach (var v in GridFilterValue.Instance.FiltredData)
             {
                 var gr = GridFilterValue.Instance.ColumnData.DelegateFind(v);
                 if (gr == null) continue;
