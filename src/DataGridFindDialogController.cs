@@ -38,9 +38,7 @@ namespace FenleRo
         public override   void  FindNext(object value )
         {
             var colview = GetViewCollection();
-            if (colview.MoveCurrentTo(value))
-            {
-            }
+            colview.MoveCurrentTo(value);
             // Warns only if the view's current position ends up past the last item after the move.
             if (colview.IsCurrentAfterLast) MessageBox.Show("Достигнут конец списка");
         }
@@ -48,9 +46,7 @@ namespace FenleRo
         public override  void FindPrevious(object value)
         {
             var colview = GetViewCollection();
-            if (colview.MoveCurrentTo(value))
-            {
-            }
+            colview.MoveCurrentTo(value);
             // Warns only if the view's current position ends up before the first item after the
             // move.
             if (colview.IsCurrentBeforeFirst) MessageBox.Show("Достигнуто начало списка");
